@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 namespace Scripts.UserInterface
 {
-    public class ShopPanelController : MonoBehaviour
+    public class ShopController : MonoBehaviour
     {
         private Text _walletBalance;
 
@@ -36,9 +36,20 @@ namespace Scripts.UserInterface
                 _walletBalance = transform.Find("Content").Find("Wallet").Find("WalletBallance").GetComponent<Text>();
             }
 
-            // Only refreshed on enable, so call RefreshWallet after a purchase made while the
-            // panel is open.
+            // Refreshed on enable, and by RefreshShop after a purchase made while the panel is
+            // open.
             _walletBalance.text = $"{SettingsManager.Instance.Wallet.PlayerScore}";
+        }
+
+        /// <summary>
+        /// Refreshes every item under the panel and the wallet balance.
+        /// </summary>
+        public void RefreshShop()
+        {
+            foreach (var item in GetComponentsInChildren<ShopItem>())
+                item.RefreshItem();
+
+            RefreshWallet();
         }
     }
 }

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Scripts.Gameplay
+{
+    public class BallBehaviour : MonoBehaviour
+    {
+        public bool HittedThisTurn;
+    }
+}

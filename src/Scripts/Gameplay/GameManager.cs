@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Scripts.Gameplay
+{
+    public class GameManager : MonoBehaviour
+    {
+        public static int sLevel;
+    }
+}
