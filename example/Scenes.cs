@@ -90,7 +90,12 @@ public static class Scenes
         Child("Aim", player, typeof(ParticleSystem), typeof(Renderer));
         new GameObject("Balls");
         new GameObject("Ground");
-        new GameObject("GameManager", typeof(GameManager));
+        var block = new GameObject("Block", typeof(Block));
+        Child("Text", block, typeof(Text));
+        Resources.Add("Prefabs/Block", block);
+        var game = new GameObject("GameManager", typeof(GameManager)).GetComponent<GameManager>();
+        game.BlockPrefab = block;
+        game.Rows = 5;
 
         var ui = new GameObject("UI", typeof(UIManager)).GetComponent<UIManager>();
         var canvas = Child("CanvasUI", ui.gameObject);

@@ -154,6 +154,8 @@ public class MainAudioManager : Singleton<MainAudioManager>
 	// Bool represents if super speed is enabled or not by now.
 	public void SetSuperSpeedMode(bool b)
 	{
+		StopAllCoroutines();
+		StartCoroutine(b ? EnableSuperSpeed() : DisableSuperSpeed());
 	}
 
 	// Coroutine for enabling super speed.

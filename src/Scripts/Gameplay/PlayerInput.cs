@@ -85,7 +85,7 @@ namespace Scripts.Gameplay
 
         /// <summary>
         /// Runs only while the volley is in flight. A tap within 0.25 s of the previous tap sets
-        /// Time.timeScale to 6; nothing here sets it back.
+        /// Time.timeScale to 6 and super speed on; the next turn sets both back.
         /// </summary>
         private void HandleDoubleClick()
         {
@@ -98,6 +98,7 @@ namespace Scripts.Gameplay
                 {
                     _doubleClickClock = 0.0f;
                     Time.timeScale = 6f;
+                    Singleton<MainAudioManager>.Instance.SetSuperSpeedMode(true);
 
                     _doubleClick = false;
                 }

@@ -129,6 +129,7 @@ namespace Scripts.UserInterface
         public void ShowSettings()
         {
             TurnOffPlayer();
+            MainAudioManager.Instance.HoldSound();
 
             // Pair each call with HideSettings. The restored value is whatever timeScale was at
             // this call.
@@ -141,6 +142,7 @@ namespace Scripts.UserInterface
         public void HideSettings()
         {
             TurnOnPlayer();
+            MainAudioManager.Instance.PlayBackgroundAudioClip();
 
             Time.timeScale = _lastTimeScale;
             _settingsPanel.SetActive(false);
