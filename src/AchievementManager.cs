@@ -113,59 +113,59 @@ public class AchievementManager : Singleton<AchievementManager>
 		// Keys are the names used by the Report methods below; Dictionary.Add throws on a
 		// duplicate key, which would fail the static constructor and make the whole class
 		// unusable.
-		achievements.Add("Freshman", new Achievement("ACHIEVEMENT_ID_FRESHMAN"));
-		achievements.Add("Adept", new Achievement("ACHIEVEMENT_ID_ADEPT"));
-		achievements.Add("Explorer", new Achievement("ACHIEVEMENT_ID_EXPLORER"));
-		achievements.Add("LevelHunter", new Achievement("ACHIEVEMENT_ID_LEVEL_HUNTER"));
-		achievements.Add("KindOfABigDeal", new Achievement("ACHIEVEMENT_ID_KIND_OF_A_BIG_DEAL"));
-		achievements.Add("BeenThereDoneThat", new Achievement("ACHIEVEMENT_ID_BEEN_THERE_DONE_THAT"));
+		achievements.Add("Freshman", new Achievement(ArcadeSniperResources.achievement_freshman));
+		achievements.Add("Adept", new Achievement(ArcadeSniperResources.achievement_adept));
+		achievements.Add("Explorer", new Achievement(ArcadeSniperResources.achievement_explorer));
+		achievements.Add("LevelHunter", new Achievement(ArcadeSniperResources.achievement_level_hunter));
+		achievements.Add("KindOfABigDeal", new Achievement(ArcadeSniperResources.achievement_kind_of_a_big_deal));
+		achievements.Add("BeenThereDoneThat", new Achievement(ArcadeSniperResources.achievement_been_there_done_that));
 
 		#endregion
 		#region Balls Achievements
 
-		achievements.Add("MyFirstArcadeBalls", new Achievement("ACHIEVEMENT_ID_MY_FIRST_ARCADE_BALLS"));
-		achievements.Add("BallsPioneer", new Achievement("ACHIEVEMENT_ID_BALLS_PIONEER"));
-		achievements.Add("ISawWhatYouDidThere", new Achievement("ACHIEVEMENT_ID_I_SAW_WHAT_YOU_DID_THERE"));
-		achievements.Add("PeopleKnowMyBalls", new Achievement("ACHIEVEMENT_ID_PEOPLE_KNOW_MY_BALLS"));
-		achievements.Add("LegendaryMasterOfBalls", new Achievement("ACHIEVEMENT_ID_LEGENDARY_MASTER_OF_BALLS"));
+		achievements.Add("MyFirstArcadeBalls", new Achievement(ArcadeSniperResources.achievement_my_first_arcade_balls));
+		achievements.Add("BallsPioneer", new Achievement(ArcadeSniperResources.achievement_balls_pioneer));
+		achievements.Add("ISawWhatYouDidThere", new Achievement(ArcadeSniperResources.achievement_i_saw_what_you_did_there));
+		achievements.Add("PeopleKnowMyBalls", new Achievement(ArcadeSniperResources.achievement_people_know_my_balls));
+		achievements.Add("LegendaryMasterOfBalls", new Achievement(ArcadeSniperResources.achievement_legendary_master_of_balls));
 
 		#endregion 
 		#region Score Achievements
 
-		achievements.Add("InitiateOfSkillz", new Achievement("ACHIEVEMENT_ID_INITIATE_OF_SKILLZ"));
-		achievements.Add("AdeptOfSkillz", new Achievement("ACHIEVEMENT_ID_ADEPT_OF_SKILLZ"));
-		achievements.Add("MadSkillz", new Achievement("ACHIEVEMENT_ID_MAD_SKILLZ"));
-		achievements.Add("LegendarySkillz", new Achievement("ACHIEVEMENT_ID_LEGENDARY_SKILLZ"));
-		achievements.Add("1337Hax0r", new Achievement("ACHIEVEMENT_ID_1337_HAX0R"));
+		achievements.Add("InitiateOfSkillz", new Achievement(ArcadeSniperResources.achievement_initiate_of_skillz));
+		achievements.Add("AdeptOfSkillz", new Achievement(ArcadeSniperResources.achievement_adept_of_skillz));
+		achievements.Add("MadSkillz", new Achievement(ArcadeSniperResources.achievement_mad_skillz));
+		achievements.Add("LegendarySkillz", new Achievement(ArcadeSniperResources.achievement_legendary_skillz));
+		achievements.Add("1337Hax0r", new Achievement(ArcadeSniperResources.achievement_1337_hax0r));
 
 		#endregion
 		#region Time Achievements
 
-		achievements.Add("NotTooLazy", new Achievement("ACHIEVEMENT_ID_NOT_TOO_LAZY"));
-		achievements.Add("NotTooBoring", new Achievement("ACHIEVEMENT_ID_NOT_TOO_BORING"));
-		achievements.Add("IHaveLifeButINeedMoreBalls", new Achievement("ACHIEVEMENT_ID_I_HAVE_LIFE_BUT_I_NEED_MORE_BALLS"));
-		achievements.Add("AddictedNolife", new Achievement("ACHIEVEMENT_ID_ADDICTED_NOLIFE"));
+		achievements.Add("NotTooLazy", new Achievement(ArcadeSniperResources.achievement_not_too_lazy));
+		achievements.Add("NotTooBoring", new Achievement(ArcadeSniperResources.achievement_not_too_boring));
+		achievements.Add("IHaveLifeButINeedMoreBalls", new Achievement(ArcadeSniperResources.achievement_i_have_life_but_i_need_more_balls));
+		achievements.Add("AddictedNolife", new Achievement(ArcadeSniperResources.achievement_addicted_nolife));
 
 		#endregion
 		#region Try Achievements
 
-		achievements.Add("PlayYourFirstGame", new Achievement("ACHIEVEMENT_ID_PLAY_YOUR_FIRST_GAME"));
-		achievements.Add("OhNowIUnderstand", new Achievement("ACHIEVEMENT_ID_OH_NOW_I_UNDERSTAND"));
-		achievements.Add("BlappyFird", new Achievement("ACHIEVEMENT_ID_BLAPPY_FIRD"));
-		achievements.Add("MbiusStrip", new Achievement("ACHIEVEMENT_ID_MBIUS_STRIP"));
+		achievements.Add("PlayYourFirstGame", new Achievement(ArcadeSniperResources.achievement_play_your_first_game));
+		achievements.Add("OhNowIUnderstand", new Achievement(ArcadeSniperResources.achievement_oh_now_i_understand));
+		achievements.Add("BlappyFird", new Achievement(ArcadeSniperResources.achievement_blappy_fird));
+		achievements.Add("MbiusStrip", new Achievement(ArcadeSniperResources.achievement_mbius_strip));
 
 		#endregion
 		#region Shop Achievements
 
-		achievements.Add("FirstTimeInBigCity", new Achievement("ACHIEVEMENT_ID_FIRST_TIME_IN_BIG_CITY"));
-		achievements.Add("LookinGood", new Achievement("ACHIEVEMENT_ID_LOOKIN_GOOD"));
+		achievements.Add("FirstTimeInBigCity", new Achievement(ArcadeSniperResources.achievement_first_time_in_big_city));
+		achievements.Add("LookinGood", new Achievement(ArcadeSniperResources.achievement_lookin_good));
 
 		#endregion
 		#region Special Achievements
 
-		achievements.Add("Protector", new Achievement("ACHIEVEMENT_ID_PROTECTOR"));
-		achievements.Add("SerialCleaner", new Achievement("ACHIEVEMENT_ID_SERIAL_CLEANER"));
-		achievements.Add("ImNotEvenMadThatsAmazing", new Achievement("ACHIEVEMENT_ID_IM_NOT_EVEN_MAD_THATS_AMAZING"));
+		achievements.Add("Protector", new Achievement(ArcadeSniperResources.achievement_protector));
+		achievements.Add("SerialCleaner", new Achievement(ArcadeSniperResources.achievement_serial_cleaner));
+		achievements.Add("ImNotEvenMadThatsAmazing", new Achievement(ArcadeSniperResources.achievement_im_not_even_mad_thats_amazing));
 
 		#endregion
 

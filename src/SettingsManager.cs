@@ -118,7 +118,7 @@ public class SettingsManager : Singleton<SettingsManager>
         // shutdown.
         PlayerPrefs.Save();
 
-        Social.ReportScore(HighestLevel, "YOUR_LEADERBOARD_ID", (bool success) => { });
+        Social.ReportScore(HighestLevel, ArcadeSniperResources.leaderboard_highscores, (bool success) => { });
     }
 
     // Properties
@@ -187,7 +187,7 @@ public class SettingsManager : Singleton<SettingsManager>
         set
         {
             // Reported on every set, even when it is not higher; the callback result is ignored.
-            Social.ReportScore(value, "YOUR_LEADERBOARD_ID", (bool success) => { });
+            Social.ReportScore(value, ArcadeSniperResources.leaderboard_highscores, (bool success) => { });
 
             PlayerPrefs.SetInt("Highscore", value);
         }
