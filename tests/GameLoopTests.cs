@@ -54,7 +54,10 @@ public class GameLoopTests
             Host.Run("hit 0 GameManager/#0");
         Host.Run("hit 0 Ground\nwait 0.2");
 
-        Assert.True(GameObject.Find("UI").GetComponentInChildren<UIPerfectClean>().Showed);
+        var perfectClean = GameObject.Find("UI").GetComponentInChildren<UIPerfectClean>();
+        Assert.True(perfectClean.Showed);
+        Host.Run("click UI/CanvasUI/PerfectClean");
+        Assert.False(perfectClean.Showed);
     }
 
     [Fact]

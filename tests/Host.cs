@@ -15,13 +15,13 @@ public static class Host
         if (!keepPrefs)
             PlayerPrefs.Path = Path.GetTempFileName();
 
-        Run(Program.Start);
+        Output(Program.Start);
     }
 
     /// <summary>
     /// Runs the example's commands, one a line, and gives what they printed.
     /// </summary>
-    public static string Run(string commands) => Run(() => commands.Split('\n').ToList().ForEach(Program.Run));
+    public static string Run(string commands) => Output(() => commands.Split('\n').ToList().ForEach(Program.Run));
 
     /// <summary>
     /// A straight shot whose balls all land, then time for them to come back.
@@ -29,7 +29,7 @@ public static class Host
     public static string Volley(int balls) =>
         "press 540 400\nrelease 540 400\nwait 1\n" + string.Concat(Enumerable.Range(0, balls).Select(b => $"hit {b} Ground\n")) + "wait 2.5";
 
-    private static string Run(Action run)
+    public static string Output(Action run)
     {
         var output = new StringWriter();
         var console = Console.Out;
