@@ -35,8 +35,7 @@ public class GameLoopTests
     public void GameOverShowsLevelBallsAndBest()
     {
         Host.Run(Host.ToGame);
-        for (var balls = 1; balls <= 4; balls++)
-            Host.Run(Host.Volley(balls));
+        Host.Run(Host.ToGameOver);
         var output = Host.Run("show UI/CanvasUI/GameOver/CurrentScore\nshow UI/CanvasUI/GameOver/CurrentStatus\nshow UI/CanvasUI/GameOver/HighestScore");
 
         Assert.Contains("text \"Your score: 5\"", output);

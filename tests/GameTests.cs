@@ -44,8 +44,7 @@ public class GameTests
     public void CoinRestartsTheGameAtTheEndOfItsAnimation()
     {
         Host.Run(Host.ToGame);
-        for (var balls = 1; balls <= 4; balls++)
-            Host.Run(Host.Volley(balls));
+        Host.Run(Host.ToGameOver);
 
         Assert.DoesNotContain("Scene 1 loaded", Host.Run("drag UI/CanvasUI/GameOver/Coin\nwait 0.5"));
         Assert.Contains("Scene 1 loaded", Host.Run("wait 0.6"));

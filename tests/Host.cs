@@ -29,6 +29,11 @@ public static class Host
     public static string Volley(int balls) =>
         "press 540 400\nrelease 540 400\nwait 1\n" + string.Concat(Enumerable.Range(0, balls).Select(b => $"hit {b} Ground\n")) + "wait 2.5";
 
+    /// <summary>
+    /// From a game just begun, volleys that land until a block reaches the bottom row.
+    /// </summary>
+    public static string ToGameOver => string.Join("\n", Enumerable.Range(1, 4).Select(Volley));
+
     public static string Output(Action run)
     {
         var output = new StringWriter();

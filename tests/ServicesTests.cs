@@ -8,8 +8,7 @@ public class ServicesTests
     public void ReportsGoUnderTheResourcesIds()
     {
         Host.Run("click Menu/Canvas_Overlay/Shop\nclick Menu/Canvas_Overlay/ShopPanel/Close\n" + Host.ToGame);
-        for (var balls = 1; balls <= 4; balls++)
-            Host.Run(Host.Volley(balls));
+        Host.Run(Host.ToGameOver);
         var leaderboard = Host.Run("click UI/CanvasUI/GameOver/Leaderboard");
         var achievements = Host.Run("click UI/CanvasUI/GameOver/Menu\nclick Menu/Canvas_Overlay/Achievements");
 

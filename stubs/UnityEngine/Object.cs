@@ -81,7 +81,7 @@ namespace UnityEngine
         /// The first one on an active object of the scene; assets are not in it.
         /// </summary>
         public static T FindObjectOfType<T>() where T : Object =>
-            Engine.Roots.ToList().SelectMany(r => r.Tree(false)).SelectMany(o => o._components).OfType<T>().FirstOrDefault();
+            Engine.ActiveObjects().SelectMany(o => o._components).OfType<T>().FirstOrDefault();
     }
 
     public sealed class GameObject : Object
@@ -156,7 +156,7 @@ namespace UnityEngine
         /// <summary>
         /// An active object of that name, anywhere in the scene.
         /// </summary>
-        public static GameObject Find(string name) => Engine.Roots.ToList().SelectMany(r => r.Tree(false)).FirstOrDefault(o => o.name == name);
+        public static GameObject Find(string name) => Engine.ActiveObjects().FirstOrDefault(o => o.name == name);
 
         /// <summary>
         /// This object and all below it, parents first; inactive ones and theirs only when asked.
