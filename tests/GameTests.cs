@@ -60,7 +60,7 @@ public class GameTests
         Assert.Equal(0, Time.timeScale);
         Assert.False(input.enabled);
 
-        GameObject.Find("VolumeMusic").GetComponent<Slider>().value = 0.15f;
+        Host.Run($"slide {Settings}/Sliders/VolumeMusic 0.15");
         Assert.Equal(0.15f, MainAudioManager.Instance._audioPlayer.volume);
         Assert.Equal(0.15f, PlayerPrefs.GetFloat("VolumeMusic"));
 
@@ -78,9 +78,8 @@ public class GameTests
         var values = new[] { ("VolumeGeneral", 0.5f), ("VolumeMusic", 0.15f), ("VolumeSFX", 0.075f), ("Sensitivity", -1f) };
         foreach (var (name, value) in values)
         {
-            var slider = GameObject.Find(name).GetComponent<Slider>();
-            slider.value = value;
-            Assert.Equal("50.0 %", slider.transform.Find("Value").GetComponent<Text>().text);
+            Host.Run($"slide {Settings}/Sliders/{name} {value}");
+            Assert.Equal("50.0 %", GameObject.Find(name).transform.Find("Value").GetComponent<Text>().text);
         }
     }
 
@@ -135,7 +134,7 @@ public class GameTests
     {
         PlayerPrefs.SetInt("PlayerScore", 15);
         Host.Run("click Menu/Canvas_Overlay/Shop\nclick Menu/Canvas_Overlay/ShopPanel/Content/Item1\n" + Host.ToGame + "\nkey Escape\nclick " + Settings + "/AlternativeMode");
-        GameObject.Find("Sensitivity").GetComponent<Slider>().value = 2;
+        Host.Run($"slide {Settings}/Sliders/Sensitivity 2");
         Host.Output(Application.Quit);
         Host.Start(keepPrefs: true);
 
