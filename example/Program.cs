@@ -67,8 +67,8 @@ public static class Program
             case "drag" when target != null:
                 events = () => Pointer(target, true);
                 break;
-            case "slide" when Find(words[1])?.GetComponent<UnityEngine.UI.Slider>() is UnityEngine.UI.Slider slider:
-                events = () => slider.value = float.Parse(words[2]);
+            case "slide" when Find(words[1]) is GameObject slider:
+                events = () => ExecuteEvents.Execute<UnityEngine.UI.Slider>(slider, s => s.value = float.Parse(words[2]));
                 break;
             case "hit" when target != null && Find($"Balls/#{words[1]}") is GameObject ball:
                 events = () =>
