@@ -54,9 +54,7 @@ public class SwitchBehaviour : MonoBehaviour, IPointerClickHandler, IPointerDown
         _slider = GetComponentInChildren<Slider>();
         _canvasGroup = _slider.fillRect.GetComponent<CanvasGroup>();
 
-        // IsOn starts opposite to the saved mode, but ProcessSwitch sets it equal to the mode
-        // after the first flip.
-        IsOn = !PlayerInput.AlternativeMode;
+        IsOn = PlayerInput.AlternativeMode;
         _slider.value = PlayerInput.AlternativeMode ? 1 : 0;
     }
 

@@ -29,6 +29,7 @@ public class TutorialManager : MonoBehaviour
     private readonly ShowFunction[] functionList = new ShowFunction[8];
     private Text _firstTabText;
     private Canvas _canvas;
+    private int _sortingOrder;
     private bool _block = false;
 
     ParticleSystem _particle;
@@ -37,6 +38,7 @@ public class TutorialManager : MonoBehaviour
     {
         _instance = this;
         _canvas = GetComponent<Canvas>();
+        _sortingOrder = _canvas.sortingOrder;
         _firstTabText = Tabs[0].transform.Find("Text").GetComponent<Text>();
 
         functionList[0] += ShowFirstTab;
@@ -105,6 +107,7 @@ public class TutorialManager : MonoBehaviour
         }
 
         current = 0;
+        _canvas.sortingOrder = _sortingOrder;
         gameObject.SetActive(true);
         Try = false;
         TryLevel = 1;
@@ -254,6 +257,7 @@ public class TutorialManager : MonoBehaviour
             cn.alpha = t;
             yield return null;
         }
+        cn.alpha = 1f;
 
         _block = false;
     }

@@ -25,8 +25,7 @@ public class UIPerfectClean : MonoBehaviour, IPointerDownHandler, IPointerUpHand
     {
         if (Showed)
         {
-            // Counts scaled time and is cleared only on timeout. A panel closed by a tap keeps its
-            // elapsed time for the next Show.
+            // Counts scaled time, from zero at each Show.
             timer += Time.deltaTime;
 
             if (timer > Uptime)
@@ -40,6 +39,7 @@ public class UIPerfectClean : MonoBehaviour, IPointerDownHandler, IPointerUpHand
     public void Show()
     {
         Showed = true;
+        timer = 0;
         _panel.SetActive(Showed);
     }
 

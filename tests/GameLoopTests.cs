@@ -65,7 +65,7 @@ public class GameLoopTests
         Host.Run("click Menu/Canvas_Overlay/Play\nwait 1\nclick Tutorial/Tab7/Try\n" + Host.Volley(1));
 
         Assert.False(TutorialManager.Try);
-        Assert.Contains("Tutorial/Tab8: active, alpha 0.9", Host.Run("show Tutorial/Tab8"));
+        Assert.Contains("Tutorial/Tab8: active, alpha 1,", Host.Run("show Tutorial/Tab8"));
     }
 
     [Fact]

@@ -109,7 +109,7 @@ public class GameTests
     {
         var output = Host.Run("click Menu/Canvas_Overlay/Play\nwait 1\nshow Tutorial/Tab0/Text\nclick Tutorial/Tab0/Next\nwait 1\nshow Tutorial/Tab1");
         Assert.Contains($"text \"Welcome\\n{Social.localUser.userName}\"", output);
-        Assert.Contains("Tab1: active, alpha 0.9", output);
+        Assert.Contains("Tab1: active, alpha 1,", output);
         Assert.True(PlayerInput.BlockInput);
 
         Assert.Contains("Audio plays BackgroundMusic", Host.Run("click Tutorial/Tab1/Next\nwait 1\nclick Tutorial/Tab8/Close"));
@@ -118,7 +118,7 @@ public class GameTests
 
         output = Host.Run($"click UI/CanvasUI/SettingsButton\nclick {Settings}/Tutorial\nwait 1\nshow Tutorial/Tab0");
         Assert.Contains("Scene 1 loaded", output);
-        Assert.Contains("Tab0: active, alpha 0.9", output);
+        Assert.Contains("Tab0: active, alpha 1,", output);
     }
 
     [Fact]

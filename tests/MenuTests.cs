@@ -81,6 +81,18 @@ public class MenuTests
     }
 
     [Fact]
+    public void ShopFindsAWalletLaidUnderItsContent()
+    {
+        var shop = GameObject.Find("Menu").transform.Find("Canvas_Overlay").Find("ShopPanel");
+        shop.Find("Wallet").SetParent(shop.Find("Content"));
+        PlayerPrefs.SetInt("PlayerScore", 25);
+
+        var output = Host.Run($"click Menu/Canvas_Overlay/Shop\nshow {Shop}/Content/Wallet/WalletBallance");
+        Assert.Contains("WalletBallance: active, text \"25\"", output);
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
     public void NeonFlickersAndAClickSwitchesIt()
     {
         var neon = GameObject.Find("Neon").GetComponent<NeonBlinkBehaviour>();

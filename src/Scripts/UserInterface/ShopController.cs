@@ -10,8 +10,9 @@ namespace Scripts.UserInterface
 
         private void Awake()
         {
-            // Looks for Wallet directly under this panel.
-            _walletBalance = transform.Find("Wallet").Find("WalletBallance").GetComponent<Text>();
+            // Looks for Wallet directly under this panel; RefreshWallet looks under Content when it
+            // is not there.
+            _walletBalance = transform.Find("Wallet")?.Find("WalletBallance").GetComponent<Text>();
         }
         // Use this for initialization
         private void Start()

@@ -105,8 +105,9 @@ namespace Scripts.UserInterface
 
         void Update()
         {
-            // On Android the back button arrives as Escape, so back toggles the settings panel.
-            if (Input.GetKeyDown(KeyCode.Escape))
+            // On Android the back button arrives as Escape, so back toggles the settings panel, as
+            // the settings button does, except over the game-over panel.
+            if (Input.GetKeyDown(KeyCode.Escape) && !_gameOverPanel.activeInHierarchy)
             {
                 if (_settingsPanel.activeInHierarchy)
                 {
