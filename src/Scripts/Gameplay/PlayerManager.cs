@@ -69,13 +69,13 @@ namespace Scripts.Gameplay
             var p = GetComponentInChildren<ParticleSystem>();
 
              // particles
-             var slparticles = new ParticleSystem.Particle[p.particleCount];
-            p.GetParticles(slparticles);
+             var particles = new ParticleSystem.Particle[p.particleCount];
+            p.GetParticles(particles);
 
             for (var i = 0; i < p.particleCount; i++)
-                slparticles[i].startColor = sysColor;
+                particles[i].startColor = sysColor;
 
-            p.SetParticles(slparticles, p.particleCount);
+            p.SetParticles(particles, p.particleCount);
 
             mainModule = p.main;
             mainModule.startColor = new ParticleSystem.MinMaxGradient(sysColor);
