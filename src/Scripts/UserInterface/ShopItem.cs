@@ -25,7 +25,7 @@ namespace Scripts.UserInterface
         public int ItemId;
 
         private ShopController _shop;
-        private SettingsManager _player;
+        private SettingsManager _settings;
         private Button _button;
 
         private Text _costText;
@@ -38,7 +38,7 @@ namespace Scripts.UserInterface
 
             _costText = GetComponentInChildren<Text>();
 
-            _player = Singleton<SettingsManager>.Instance;
+            _settings = Singleton<SettingsManager>.Instance;
             _shop = GetComponentInParent<ShopController>();
 
             _ownImage = transform.Find("OwnIcon").GetComponent<Image>();
@@ -50,12 +50,12 @@ namespace Scripts.UserInterface
         {
             // Everything is applied only if the wallet accepts; the wallet decides whether an
             // owned item is charged again.
-            if (_player.Wallet.UnlockItem(ItemId, ScoreToUnlock))
+            if (_settings.Wallet.UnlockItem(ItemId, ScoreToUnlock))
             {
-                _player.BallColor = BallColor;
-                _player.BallPrefab = BallPrefab;
-                _player.ParticleColor = ParticleColor;
-                _player.CurrentBall = ItemId;
+                _settings.BallColor = BallColor;
+                _settings.BallPrefab = BallPrefab;
+                _settings.ParticleColor = ParticleColor;
+                _settings.CurrentBall = ItemId;
 
 
                 // Refreshes the whole shop so the item that was equipped before loses its active
@@ -67,14 +67,14 @@ namespace Scripts.UserInterface
         public void RefreshItem()
         {
             // Shows the owned icon or the cost text, never both.
-            if (_player.Wallet.IsItemUnlocked(ItemId))
+            if (_settings.Wallet.IsItemUnlocked(ItemId))
             {
-                var cl = _button.colors;
-                if (_player.CurrentBall == ItemId)
-                    cl.normalColor = ActiveColor;
+                var colors = _button.colors;
+                if (_settings.CurrentBall == ItemId)
+                    colors.normalColor = ActiveColor;
                 else
-                    cl.normalColor = UnlockedColor;
-                _button.colors = cl;
+                    colors.normalColor = UnlockedColor;
+                _button.colors = colors;
 
                 // Owned Item Icon
                 _ownImage.gameObject.SetActive(true);
@@ -82,9 +82,9 @@ namespace Scripts.UserInterface
             }
             else
             {
-                var cl = _button.colors;
-                cl.normalColor = LockedColor;
-                _button.colors = cl;
+                var colors = _button.colors;
+                colors.normalColor = LockedColor;
+                _button.colors = colors;
 
                 _costText.text = $"Cost: {ScoreToUnlock}";
                 _costText.gameObject.SetActive(true);
