@@ -229,10 +229,9 @@ public class AchievementManager : Singleton<AchievementManager>
 	public static void ReportTimeProgress(float value)
 	{
 		// Convert value in seconds to minutes.
-		var inMinutes = 60f;
 		// Seconds to minutes, e.g. 600 seconds becomes 10, which unlocks the first two time
 		// achievements.
-		value /= inMinutes;
+		value /= 60f;
 
 		#region Time Achievements	
 

@@ -33,7 +33,7 @@ public class MainAudioManager : Singleton<MainAudioManager>
 
 		// One source is shared by background and game-over music, so playing one replaces the
 		// other.
-		_audioPlayer = gameObject.AddComponent(typeof(AudioSource)) as AudioSource;
+		_audioPlayer = gameObject.AddComponent<AudioSource>();
 		// Overwritten later by the music volume setting.
 		_audioPlayer.volume = 0.3f;
 		_audioPlayer.playOnAwake = false;

@@ -39,7 +39,7 @@ namespace Scripts.Gameplay
         /// </summary>
         public static bool AlternativeMode
         {
-            get { return PlayerPrefs.GetInt("input_alternative", 0) != 0 ? true : false; }
+            get { return PlayerPrefs.GetInt("input_alternative", 0) != 0; }
             set { PlayerPrefs.SetInt("input_alternative", value ? 1 : 0); }
         }
 

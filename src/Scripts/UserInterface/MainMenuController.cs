@@ -71,7 +71,7 @@ namespace Scripts.UserInterface
 
         public void ShowShop()
         {
-            _shopPanel.gameObject.SetActive(true);
+            _shopPanel.SetActive(true);
             AchievementManager.ReportShopVisit();
         }
 
