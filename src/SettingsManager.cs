@@ -145,7 +145,7 @@ public class SettingsManager : Singleton<SettingsManager>
 
     public float VolumeMusic
     {
-        get { return PlayerPrefs.GetFloat("VolumeMusic", 0.3f); }
+        get { return PlayerPrefs.GetFloat("VolumeMusic", _musicVolumeMax); }
         set
         {
             // Setting VolumeMusic or VolumeSFX overrides the level set by VolumeGeneral, whichever
@@ -158,7 +158,7 @@ public class SettingsManager : Singleton<SettingsManager>
 
     public float VolumeSFX
     {
-        get { return PlayerPrefs.GetFloat("VolumeSFX", 0.15f); }
+        get { return PlayerPrefs.GetFloat("VolumeSFX", _sfxVolumeMax); }
         set
         {
             PlayerPrefs.SetFloat("VolumeSFX", value);
