@@ -45,12 +45,10 @@ public class SettingsManager : Singleton<SettingsManager>
     {
         get
         {
-            var c = new Color(PlayerPrefs.GetFloat("BallColorR", 1f),
-                              PlayerPrefs.GetFloat("BallColorG", 1f),
-                              PlayerPrefs.GetFloat("BallColorB", 1f),
-                              PlayerPrefs.GetFloat("BallColorA", 1f));
-
-            return c;
+            return new Color(PlayerPrefs.GetFloat("BallColorR", 1f),
+                             PlayerPrefs.GetFloat("BallColorG", 1f),
+                             PlayerPrefs.GetFloat("BallColorB", 1f),
+                             PlayerPrefs.GetFloat("BallColorA", 1f));
         }
 
         set
@@ -66,12 +64,10 @@ public class SettingsManager : Singleton<SettingsManager>
     {
         get
         {
-            var c = new Color(PlayerPrefs.GetFloat("ParticleColorR", 1f),
-                              PlayerPrefs.GetFloat("ParticleColorG", 1f),
-                              PlayerPrefs.GetFloat("ParticleColorB", 1f),
-                              PlayerPrefs.GetFloat("ParticleColorA", 1f));
-
-            return c;
+            return new Color(PlayerPrefs.GetFloat("ParticleColorR", 1f),
+                             PlayerPrefs.GetFloat("ParticleColorG", 1f),
+                             PlayerPrefs.GetFloat("ParticleColorB", 1f),
+                             PlayerPrefs.GetFloat("ParticleColorA", 1f));
         }
 
         set

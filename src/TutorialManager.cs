@@ -156,7 +156,7 @@ public class TutorialManager : MonoBehaviour
         Try = true;
         TryLevel = 1;
 
-        Tabs[7].gameObject.SetActive(false);
+        Tabs[7].SetActive(false);
     }
 
     private void ShowFirstTab()
@@ -165,8 +165,7 @@ public class TutorialManager : MonoBehaviour
 
         PlayerInput.BlockInput = true;
         // Uses the signed-in user name, or "Player" when not authenticated.
-        string welcomeString = $"Welcome\n{(Social.localUser.authenticated ? Social.localUser.userName : "Player")}";
-        _firstTabText.text = welcomeString;
+        _firstTabText.text = $"Welcome\n{(Social.localUser.authenticated ? Social.localUser.userName : "Player")}";
     }
 
     private void ShowNinthTab()

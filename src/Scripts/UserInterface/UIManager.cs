@@ -177,8 +177,7 @@ namespace Scripts.UserInterface
             _uiCurrentScore.text = $"Your score: {level}";
             _uiCurrentStatus.text = $"Your balls: {balls}";
             // The stored best is only read here, not compared with level.
-            var highestScore = _settingsManager.HighestLevel;
-            _uiHighestScore.text = $"Your highest score: {highestScore}";
+            _uiHighestScore.text = $"Your highest score: {_settingsManager.HighestLevel}";
         }
         public void ShowLeaderboard()
         {
